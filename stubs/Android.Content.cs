@@ -76,11 +76,9 @@ namespace Android.Content
 		public string Action { get; private set; }
 		public System.Type Component { get; private set; }
 		public string Type { get; private set; }
-		public ActivityFlags Flags { get; private set; }
 
 		public Intent AddFlags(ActivityFlags flags)
 		{
-			Flags |= flags;
 			return this;
 		}
 

@@ -28,12 +28,9 @@ namespace Android.Graphics
 
 	public class Typeface
 	{
-		public string FamilyName { get; private set; }
-		public TypefaceStyle Style { get; private set; }
-
 		public static Typeface Create(string familyName, TypefaceStyle style)
 		{
-			return new Typeface { FamilyName = familyName, Style = style };
+			return new Typeface();
 		}
 	}
 }
@@ -49,7 +46,6 @@ namespace Android.Util
 {
 	public enum ComplexUnitType
 	{
-		Px = 0,
 		Dip = 1
 	}
 }
