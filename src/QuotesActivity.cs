@@ -140,7 +140,7 @@ namespace QuotesApp
 
 			} else if (item.ToString() == "SMS") {
 				Console.WriteLine("SMS");
-				Intent smsIntent = new Intent(Intent.ActionSend);
+				Intent smsIntent = new Intent(Intent.ActionView);
 				// This MIME type with the "sms_body" extra targets the messaging app rather than a
 				// general send chooser.
 				smsIntent.SetType("vnd.android-dir/mms-sms");

@@ -55,6 +55,7 @@ namespace Android.Content
 	public class Intent
 	{
 		public const string ActionSend = "android.intent.action.SEND";
+		public const string ActionView = "android.intent.action.VIEW";
 		public const string ActionChooser = "android.intent.action.CHOOSER";
 		public const string ExtraSubject = "android.intent.extra.SUBJECT";
 		public const string ExtraText = "android.intent.extra.TEXT";

@@ -105,7 +105,7 @@ namespace QuotesApp.Utilities
 			string path = Path.Combine(dbPath, "QuotesDatabase.db3");
 			// The database file lives in the app's personal folder and is shared with
 			// CheckForQuotes.
-			var database = new SQLiteConnection(path, false);				
+			using var database = new SQLiteConnection(path, false);				
 
 			try {
 				List<Quote> resultQuotes = database.Query<Quote>("select * from quote");					
@@ -292,7 +292,7 @@ namespace QuotesApp.Utilities
 				// update local sqlite db...
 				string dbPath = System.Environment.GetFolderPath( System.Environment.SpecialFolder.MyDocuments);
 				string path = Path.Combine(dbPath, "QuotesDatabase.db3");
-				var database = new SQLiteConnection(path, false);
+				using var database = new SQLiteConnection(path, false);
 				// The local table is replaced in full by the downloaded set, not merged.
 				database.DeleteAll<Quote>();
 				// insert into local db

@@ -107,7 +107,7 @@ namespace QuotesApp.Tests
 			Assert.Contains("menu: Email | SMS | Copy | Cancel\n", device.Run("tap emailButton"));
 			Assert.Contains("started: android.intent.action.CHOOSER  {android.intent.extra.TITLE=Email; android.intent.extra.INTENT=android.intent.action.SEND message/rfc822 {android.intent.extra.SUBJECT=Team Building Quote; android.intent.extra.TEXT=" + text + "}}\n", device.Run("menu Email"));
 			device.Run("tap emailButton");
-			Assert.Contains("started: android.intent.action.CHOOSER  {android.intent.extra.TITLE=SMS; android.intent.extra.INTENT=android.intent.action.SEND vnd.android-dir/mms-sms {sms_body=" + text + "}}\n", device.Run("menu SMS"));
+			Assert.Contains("started: android.intent.action.CHOOSER  {android.intent.extra.TITLE=SMS; android.intent.extra.INTENT=android.intent.action.VIEW vnd.android-dir/mms-sms {sms_body=" + text + "}}\n", device.Run("menu SMS"));
 			device.Run("tap emailButton");
 			Assert.Contains("clipboard: " + text + "\n", device.Run("menu Copy"));
 			device.Run("tap emailButton");
@@ -154,7 +154,9 @@ namespace QuotesApp.Tests
 		static int StartService()
 		{
 			int port = AppTests.FreePort();
-			new Thread(() => Assembly.Load("QuoteService").EntryPoint.Invoke(null, new object[] { new[] { QuotesFile, "--urls", "http://127.0.0.1:" + port } })) { IsBackground = true }.Start();
+			// Made here: the thread may not read this class's statics while they are being set.
+			var args = new object[] { new[] { QuotesFile, "--urls", "http://127.0.0.1:" + port } };
+			new Thread(() => Assembly.Load("QuoteService").EntryPoint.Invoke(null, args)) { IsBackground = true }.Start();
 			for (int i = 0; i < 100; i++) {
 				try {
 					new TcpClient("127.0.0.1", port).Close();
