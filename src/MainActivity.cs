@@ -51,7 +51,7 @@ namespace QuotesApp
 			// Tab children exist only after AddTab, so the background is set after both tabs are
 			// added.
 			for(int i=0;i<TabHost.TabWidget.TabCount;i++)
-                ((ViewGroup) TabHost.TabWidget).GetChildAt(i).SetBackgroundColor(Color.Black);
+                TabHost.TabWidget.GetChildAt(i).SetBackgroundColor(Color.Black);
 			
 			TabHost.CurrentTab = 0;
 		}
