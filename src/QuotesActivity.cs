@@ -152,20 +152,20 @@ namespace QuotesApp
 				clipboard.Text = "\"" + QuotesService.CurrentQuote.QuoteText + "\" - " + QuotesService.CurrentQuote.Author;
 				Console.WriteLine(clipboard.Text);
 			} else if (item.ToString() == "Facebook") {
-				var item2 = new Item {					
+				var shareItem = new Item {					
 					Text = "\"" + QuotesService.CurrentQuote.QuoteText + "\" - " + QuotesService.CurrentQuote.Author,
 					Links = new List<Uri> { new Uri ("http://www.quotecompany.example/services") },
 				};
 
 				// Passing null as the completion handler means the result of sharing is ignored.
-				var intent = Facebook.GetShareUI (this, item2, null);				
+				var intent = Facebook.GetShareUI (this, shareItem, null);				
 				StartActivity (intent);
 			} else if (item.ToString() == "Twitter") {
-				var item2 = new Item {
+				var shareItem = new Item {
 					Text = "\"" + QuotesService.CurrentQuote.QuoteText + "\" - " + QuotesService.CurrentQuote.Author + " via @quotecompany",
 				};
 
-				var intent = Twitter.GetShareUI (this, item2, null);				
+				var intent = Twitter.GetShareUI (this, shareItem, null);				
 				StartActivity (intent);		
 			}
 			
