@@ -101,8 +101,8 @@ namespace QuotesApp.Utilities
 		/// and seeded. An existing but empty table is not seeded and leaves the array empty.
 		/// </summary>
 		public static void PopulateDefaultQuotes() {
-			string dbPath = System.Environment.GetFolderPath( System.Environment.SpecialFolder.MyDocuments);
-			string path = Path.Combine(dbPath, "QuotesDatabase.db3");
+			string personalFolder = System.Environment.GetFolderPath( System.Environment.SpecialFolder.MyDocuments);
+			string path = Path.Combine(personalFolder, "QuotesDatabase.db3");
 			// The database file lives in the app's personal folder and is shared with
 			// CheckForQuotes.
 			using var database = new SQLiteConnection(path, false);				
@@ -290,8 +290,8 @@ namespace QuotesApp.Utilities
 				}
 
 				// update local sqlite db...
-				string dbPath = System.Environment.GetFolderPath( System.Environment.SpecialFolder.MyDocuments);
-				string path = Path.Combine(dbPath, "QuotesDatabase.db3");
+				string personalFolder = System.Environment.GetFolderPath( System.Environment.SpecialFolder.MyDocuments);
+				string path = Path.Combine(personalFolder, "QuotesDatabase.db3");
 				using var database = new SQLiteConnection(path, false);
 				// The local table is replaced in full by the downloaded set, not merged.
 				database.DeleteAll<Quote>();
